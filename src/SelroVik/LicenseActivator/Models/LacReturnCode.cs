@@ -1,0 +1,16 @@
+/*
+ * Names the result codes the licensing service returns in Soap_Response.
+ */
+using LicenseActivator.LAC;
+
+
+namespace SelroVik.LicenseActivator.Models
+{
+	public enum LacReturnCode
+	{
+		Success = 0,
+		PleaseWait = 1,
+		InvalidHostIDs = 20,
+		ActivationKeyInvalid = 101,
+	}
+}
