@@ -92,9 +92,9 @@ namespace SelroVik.LicenseActivator.Presenters
             concreteView.textBox_ActivateOverInternet.KeyPress += delegate(object sender, KeyPressEventArgs e)
             {
                 TextBox sentBox = sender as TextBox;
-                // Backspace, that character code, and a box already at MaxLength are left to the
-                // TextBox's default handling.
-                if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)Keys.Paste || sentBox.Text.Length == sentBox.MaxLength)
+                // Backspace, the paste character that Ctrl+V types, and a box already at
+                // MaxLength are left to the TextBox's default handling.
+                if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)22 || sentBox.Text.Length == sentBox.MaxLength)
                 {
                     return;
                 }
