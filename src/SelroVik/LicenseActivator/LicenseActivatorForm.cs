@@ -213,11 +213,11 @@ namespace SelroVik.LicenseActivator
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Warning
                         );
-                        // Takes the first single-quoted text in the message as the failing path.
-                        // For example, "Access to the path 'C:\x\a.lic' is denied." gives
-                        // C:\x\a.lic. Save As is offered only when that path resolves to
-                        // OutputFile.
-                        if (Path.GetFullPath(Regex.Match(ee.Message, @"\'([^\']+)\'").Groups[1].Value) ==
+                        // Takes the first text in single quotes, or Mono's double quotes, in the
+                        // message as the failing path. For example, "Access to the path
+                        // 'C:\x\a.lic' is denied." gives C:\x\a.lic. Save As is offered only when
+                        // that path resolves to OutputFile.
+                        if (Path.GetFullPath(Regex.Match(ee.Message, @"['""]([^'""]+)['""]").Groups[1].Value) ==
                             Path.GetFullPath(AppConfig.OutputFile))
                         {
                             SaveLicenseFileAs(); // Attempt to locate a writable directory for AppConfig.OutputFile
