@@ -30,11 +30,9 @@ namespace LacService
                 Console.Error.WriteLine("Usage: LacService http://127.0.0.1:<port>/<path>/");
                 Environment.Exit(2);
             }
-            HttpListener listener = Start(args[0]);
-            Console.WriteLine("Licence activation service stand-in listening on " + args[0]);
-            Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
-            listener.Stop();
+            Start(args[0]);
+            Console.WriteLine("Licence activation service stand-in listening on " + args[0] + "; Ctrl+C stops it.");
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
 
         public static HttpListener Start(string prefix)
