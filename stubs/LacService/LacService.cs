@@ -11,10 +11,10 @@
  * its namespace from the request.
  */
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Xml.Linq;
 
 namespace LacService
@@ -32,7 +32,7 @@ namespace LacService
             }
             Start(args[0]);
             Console.WriteLine("Licence activation service stand-in listening on " + args[0] + "; Ctrl+C stops it.");
-            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            Thread.Sleep(Timeout.Infinite);
         }
 
         public static HttpListener Start(string prefix)
