@@ -73,7 +73,8 @@ namespace LicenseActivator.Tests
             }
             using (var form = Start("-output", dir))
             {
-                Assert.Equal("X-Formation License Activator", form.Text);
+                Assert.NotEmpty(AppConfig.Title);
+                Assert.Equal(AppConfig.Title, form.Text);
                 Assert.False(form.Page<Views.SelectActivationMethod>().radioButton_Trial.Visible);
             }
         }
