@@ -85,7 +85,7 @@ namespace LicenseActivator.Tests
         public void AnotherComputersHostIdsComeFromItsFile()
         {
             string file = Path.Combine(dir, "other.hostid");
-            File.WriteAllText(file, "HOSTNAME=other");
+            File.WriteAllText(file, "HOSTNAME=other" + Environment.NewLine);
             using (var form = Start("-output", dir))
             {
                 Type(form.Page<Views.SelectActivationMethod>().textBox_ActivateOverInternet, Key);

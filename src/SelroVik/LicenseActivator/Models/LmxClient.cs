@@ -64,8 +64,9 @@ namespace SelroVik.LicenseActivator.Models
         public static void LoadHostIdFromFile(string filename)
         {
             // Once set, the target stays on the file value; nothing here switches it back.
+            // The line break that SaveHostIdToFile writes is not part of the ID.
+            strFileHostID = File.ReadAllText(filename).TrimEnd('\r', '\n');
             HostIDTarget = LmxHostIDTarget.DifferentComputer;
-            strFileHostID = File.ReadAllText(filename);
         }
 
         /// <summary>
