@@ -65,6 +65,8 @@ namespace LicenseActivator.Tests
             {
                 TextBox box = form.Page<Views.SelectActivationMethod>().textBox_ActivateOverInternet;
 
+                Type(box, "xyz");
+                box.SelectAll();
                 Type(box, "abcde-12 345f");
                 Assert.Equal("abcde-12345-f", box.Text);
                 Assert.False(form.Button(ButtonType.Next).Enabled);

@@ -112,9 +112,9 @@ namespace SelroVik.LicenseActivator.Presenters
                 int initialPos = sentBox.SelectionStart - sentBox.Text.Substring(0, sentBox.SelectionStart).Count(c => c == '-');
                 int offset = 0;
 
-                // Builds the dash-free text with the new character inserted at the caret, then
+                // Builds the dash-free text with the new character in place of the selection, then
                 // regroups it into blocks of five joined by dashes.
-                string text = (sentBox.Text.Substring(0, sentBox.SelectionStart) + e.KeyChar.ToString() + sentBox.Text.Substring(sentBox.SelectionStart)).Replace("-", "");
+                string text = (sentBox.Text.Substring(0, sentBox.SelectionStart) + e.KeyChar.ToString() + sentBox.Text.Substring(sentBox.SelectionStart + sentBox.SelectionLength)).Replace("-", "");
 
                 string reformattedText = text.Substring(0, Math.Min(5, text.Length));
                 for (int i = 5; i < text.Length; i += 5)
