@@ -251,12 +251,14 @@ namespace SelroVik.LicenseActivator.Presenters
 
                         try
                         {
-                            RunAsAdmin();
+                            int exitCode = RunAsAdmin();
+                            if (exitCode != 0)
+                                throw new Exception(string.Format("Copying the license file as administrator failed with exit code {0}.", exitCode));
                         }
                         catch (Exception e)
                         {
-                            // Any failure to start or wait on the elevated process is shown as a
-                            // warning instead of being passed on.
+                            // Any failure to start or wait on the elevated process, or a failure
+                            // code from it, is shown as a warning instead of being passed on.
                             MessageBox.Show(View.FindForm(), e.Message, "X-Formation License Activator",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
@@ -294,7 +296,7 @@ namespace SelroVik.LicenseActivator.Presenters
         {
             // The runas verb asks Windows to start the same executable elevated. The call blocks
             // until that process exits and then returns its exit code.
-            var proc = new Process()
+            using (var proc = new Process()
             {
                 StartInfo =
                 {
@@ -302,12 +304,13 @@ namespace SelroVik.LicenseActivator.Presenters
                     Arguments = GetArgsWithCurrentInput(),
                     Verb = "runas",
                 }
-            };
+            })
+            {
+                proc.Start();
+                proc.WaitForExit();
 
-            proc.Start();
-            proc.WaitForExit();
-
-            return proc.ExitCode;
+                return proc.ExitCode;
+            }
         }
 
         protected static void EscapeArgs(ref List<string> args)
