@@ -134,20 +134,20 @@ namespace SelroVik.LicenseActivator.Models
                                                                         {
                                                                             // Reports full progress and pauses 200 ms before the
                                                                             // next phase resets progress to 0.
-                                                                            case 0:
+                                                                            case (int)LacReturnCode.Success:
                                                                                 // Done, update progress and go on with license file
                                                                                 UpdateProgressBarEventHandler(maxTimeout);
                                                                                 Thread.Sleep(200);
                                                                                 return response;
-                                                                            case 1:
+                                                                            case (int)LacReturnCode.PleaseWait:
                                                                                 // Please wait - Update progress and wait additional 2 seconds before going on
                                                                                 timeout -= 2;
                                                                                 UpdateProgressBarEventHandler(maxTimeout - timeout);
                                                                                 Thread.Sleep(2000);
                                                                                 break;
-                                                                            // Codes match LacReturnCode; any other code, such as
-                                                                            // 20, fails with the service's own message text.
-                                                                            case 101:
+                                                                            // Any other code, such as InvalidHostIDs, fails with
+                                                                            // the service's own message text.
+                                                                            case (int)LacReturnCode.ActivationKeyInvalid:
                                                                                 // Wrong activation key
                                                                                 throw new InvalidKeyException(response.result_string);
                                                                             default:

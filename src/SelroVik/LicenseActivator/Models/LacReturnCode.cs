@@ -1,8 +1,6 @@
 /*
  * Names the result codes the licensing service returns in Soap_Response.
  */
-using LicenseActivator.LAC;
-
 
 namespace SelroVik.LicenseActivator.Models
 {
