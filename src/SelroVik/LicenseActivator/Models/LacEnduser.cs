@@ -136,13 +136,13 @@ namespace SelroVik.LicenseActivator.Models
                                                                             // next phase resets progress to 0.
                                                                             case (int)LacReturnCode.Success:
                                                                                 // Done, update progress and go on with license file
-                                                                                UpdateProgressBarEventHandler(maxTimeout);
+                                                                                RaiseProgressChanged(maxTimeout);
                                                                                 Thread.Sleep(200);
                                                                                 return response;
                                                                             case (int)LacReturnCode.PleaseWait:
                                                                                 // Please wait - Update progress and wait additional 2 seconds before going on
                                                                                 timeout -= 2;
-                                                                                UpdateProgressBarEventHandler(maxTimeout - timeout);
+                                                                                RaiseProgressChanged(maxTimeout - timeout);
                                                                                 Thread.Sleep(2000);
                                                                                 break;
                                                                             // Any other code, such as InvalidHostIDs, fails with
@@ -167,7 +167,7 @@ namespace SelroVik.LicenseActivator.Models
 
             Soap_Response respond = null;
             // Each phase restarts progress at 0 because repeatLac counts from its own full budget.
-            UpdateProgressBarEventHandler(0);
+            RaiseProgressChanged(0);
             Logger.Log("Creating license request...");
             try
             {
@@ -181,7 +181,7 @@ namespace SelroVik.LicenseActivator.Models
                 return;
             }
 
-            UpdateProgressBarEventHandler(0);
+            RaiseProgressChanged(0);
             Logger.Log("Requesting license file...");
             try
             {
@@ -198,7 +198,7 @@ namespace SelroVik.LicenseActivator.Models
             license = respond.result_string;
         }
 
-		private static void UpdateProgressBarEventHandler(int n)
+		private static void RaiseProgressChanged(int n)
 		{
 			if (OnProgressChanged != null)
 			{
@@ -225,7 +225,7 @@ namespace SelroVik.LicenseActivator.Models
                 Logger.Log(e.Message);
             }
 
-            UpdateProgressBarEventHandler(maxTimeout);
+            RaiseProgressChanged(maxTimeout);
             Thread.Sleep(200);
         }
         
