@@ -144,16 +144,16 @@ namespace SelroVik.LicenseActivator
         // SaveAs, with special case handling for when the enduser doesn't know which directory to write AppConfig.OutputFile to.
         void SaveLicenseFileAs()
         {
-            using (SaveFileDialog fsd = new SaveFileDialog())
+            using (SaveFileDialog fileDialog = new SaveFileDialog())
             {
-                fsd.Title = "Select license file";
-                fsd.Filter = "License File (*.lic)|*.lic";
-                fsd.FileName = Path.GetFileName(AppConfig.OutputFile);
-                if (fsd.ShowDialog() == DialogResult.OK)
+                fileDialog.Title = "Select license file";
+                fileDialog.Filter = "License File (*.lic)|*.lic";
+                fileDialog.FileName = Path.GetFileName(AppConfig.OutputFile);
+                if (fileDialog.ShowDialog() == DialogResult.OK)
                 {
                     // On OK the chosen path replaces OutputFile for the next Finish attempt. On
                     // cancel OutputFile is left unchanged.
-                    AppConfig.OutputFile = Path.GetFullPath(fsd.FileName);
+                    AppConfig.OutputFile = Path.GetFullPath(fileDialog.FileName);
                 }
             }
         }
@@ -182,13 +182,13 @@ namespace SelroVik.LicenseActivator
         // Next button / Finish button handler
         void NextButtonClickHandler(object sender, EventArgs e)
         {
-            Type nviewT = null;
+            Type nextPresenterType = null;
 
             if (ButtonClickEvent != null)
             {
                 // The page runs its own logic first and returns the next page type. Null keeps the
                 // wizard on this page.
-                nviewT = ButtonClickEvent();
+                nextPresenterType = ButtonClickEvent();
             }
 
             // The label is checked after the handler call, so a handler that has just switched
@@ -233,10 +233,10 @@ namespace SelroVik.LicenseActivator
             }
             else
             {
-                if (nviewT != null) // If preferred next presenter exists ...
+                if (nextPresenterType != null) // If preferred next presenter exists ...
                 {
                     NavigationHistory.Peek().HideView();
-                    ShowPresenter(GetPresenter(nviewT));
+                    ShowPresenter(GetPresenter(nextPresenterType));
                 }
             }
         }
