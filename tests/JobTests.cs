@@ -1,5 +1,5 @@
 /*
- * One test a job of the wizard (JOBS.md), each run through the program's own form and pages.
+ * One test for each job of the wizard, each run through the program's own form and pages.
  */
 using System;
 using System.Diagnostics;
@@ -29,7 +29,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job1_BadCommandLineShowsTheUsageAndTheReason()
+        public void BadCommandLineShowsTheUsageAndTheReason()
         {
             MethodInfo main = typeof(LicenseActivatorForm).Assembly.GetType("SelroVik.LicenseActivator.Program")
                 .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
@@ -40,7 +40,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job2_SilentInstallCopiesTheInputWithoutAWindow()
+        public void SilentInstallCopiesTheInputWithoutAWindow()
         {
             var start = new ProcessStartInfo("mono")
             {
@@ -59,7 +59,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job3_TheWizardOpensTitledOnItsFirstPage()
+        public void TheWizardOpensTitledOnItsFirstPage()
         {
             using (var form = Start("-output", dir, "-trial", "-title", "Activate Product"))
             {
@@ -80,7 +80,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job4_TrialFinishesWithoutALicence()
+        public void TrialFinishesWithoutALicence()
         {
             var form = Start("-output", dir, "-trial");
             form.Page<Views.SelectActivationMethod>().radioButton_Trial.PerformClick();
@@ -93,7 +93,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job5_APreviouslyActivatedLicenceIsCopiedToTheOutput()
+        public void APreviouslyActivatedLicenceIsCopiedToTheOutput()
         {
             var form = Start("-output", dir);
             string file = LicenseFile("activated before");
@@ -106,7 +106,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job6_ExportWritesThisComputersHostIds()
+        public void ExportWritesThisComputersHostIds()
         {
             var form = Start("-output", dir);
             string file = Path.Combine(dir, "this.hostid");
@@ -121,7 +121,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job7_OnlineActivationIsRefusedByTheService()
+        public void OnlineActivationIsRefusedByTheService()
         {
             var form = Start("-output", dir);
             HttpListener service;
@@ -152,7 +152,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job8_AnUnwritableOutputAsksForAnotherPath()
+        public void AnUnwritableOutputAsksForAnotherPath()
         {
             var form = Start("-output", dir);
             string other = Path.Combine(NewDirectory(), "other.lic");
@@ -169,7 +169,7 @@ namespace LicenseActivator.Tests
         }
 
         [Fact]
-        public void Job9_PreviousGoesBackKeepingWhatWasEntered()
+        public void PreviousGoesBackKeepingWhatWasEntered()
         {
             using (var form = Start("-output", dir))
             {
